@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ScreenshotScript : MonoBehaviour {
+	public string Name = "Screenshot.png";
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		if (Input.GetKeyDown (KeyCode.A)) {
+			Application.CaptureScreenshot ("Screenshot/"+Name + ".png");
+		}
+	
+	}
+}
