@@ -43,6 +43,35 @@ static class Game
 		return printed.ToString();
 	}
 
+	// A new game (ResetData 1) or a continued one (0) from the given saved keys, past the story.
+	public static GuiManager Play(int resetData, params string[] saved)
+	{
+		Fresh();
+		foreach (string kv in saved)
+		{
+			string[] p = kv.Split('=');
+			PlayerPrefs.SetInt(p[0], int.Parse(p[1]));
+		}
+		Restart();
+		Do("call TitleScript.PushGameStart " + resetData, "call TitleScript.PushLoadButton", "wait 0.1");
+		return SkipStory();
+	}
+
+	public static GuiManager SkipStory()
+	{
+		GuiManager gm = The<GuiManager>();
+		for (int i = 0; i < 100 && !gm.isMove; i++)
+		{
+			Do("tap", "wait 0.1");
+		}
+		return gm;
+	}
+
+	public static string Box(int i)
+	{
+		return The<ItemBox>().ItemBoxObj[i].transform.Find("ItemImage").GetComponent<Image>().sprite.name;
+	}
+
 	public static T The<T>() where T : Component
 	{
 		return (T)Object.FindObjectOfType(typeof(T));
