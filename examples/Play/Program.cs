@@ -8,8 +8,30 @@ using UnityEngine.UI;
 // Does Unity's part: builds the scenes, runs the frames and passes on typed taps, one command a line.
 public static class Program
 {
-	public static void Main()
+	// Optional settings of the device: screen=WIDTHxHEIGHT platform=Android network=NotReachable language=Japanese
+	public static void Main(string[] args)
 	{
+		foreach (string arg in args)
+		{
+			string[] kv = arg.Split('=');
+			if (kv[0] == "screen")
+			{
+				string[] wh = kv[1].Split('x');
+				Screen.SetScreenSize(int.Parse(wh[0]), int.Parse(wh[1]));
+			}
+			else if (kv[0] == "platform")
+			{
+				Application.platform = Enum.Parse<RuntimePlatform>(kv[1]);
+			}
+			else if (kv[0] == "network")
+			{
+				Application.internetReachability = Enum.Parse<NetworkReachability>(kv[1]);
+			}
+			else if (kv[0] == "language")
+			{
+				Application.systemLanguage = Enum.Parse<SystemLanguage>(kv[1]);
+			}
+		}
 		Start();
 		string line;
 		while (!Application.hasQuit && (line = Console.ReadLine()) != null)

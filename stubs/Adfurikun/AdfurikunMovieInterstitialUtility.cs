@@ -1,4 +1,4 @@
-// Plain stand-in of the Adfurikun ad SDK: the interstitial video shows nothing and reports start and finish.
+// Plain stand-in of the Adfurikun ad SDK: the interstitial video shows nothing, says so, and reports start and finish.
 using System.Collections;
 using UnityEngine;
 
@@ -33,6 +33,7 @@ public class AdfurikunMovieInterstitialUtility : MonoBehaviour
 
 	public void playMovieInterstitial()
 	{
+		System.Console.WriteLine("Adfurikun: interstitial video played");
 		SrcObject.SendMessage("MovieInterstitialCallback", new ArrayList { (int)ADF_MovieStatus.AD_START, "StandIn", "Stand-in video" });
 		SrcObject.SendMessage("MovieInterstitialCallback", new ArrayList { (int)ADF_MovieStatus.AD_FINISH, "StandIn", "Stand-in video" });
 	}

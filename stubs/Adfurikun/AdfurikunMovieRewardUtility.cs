@@ -1,4 +1,4 @@
-// Plain stand-in of the Adfurikun ad SDK: the reward video shows nothing and reports start and finish.
+// Plain stand-in of the Adfurikun ad SDK: the reward video shows nothing, says so, and reports start and finish.
 using System.Collections;
 using UnityEngine;
 
@@ -33,6 +33,7 @@ public class AdfurikunMovieRewardUtility : MonoBehaviour
 
 	public void playMovieReward()
 	{
+		System.Console.WriteLine("Adfurikun: reward video played");
 		SrcObject.SendMessage("MovieRewardCallback", new ArrayList { (int)ADF_MovieStatus.AD_START, "StandIn", "Stand-in video" });
 		SrcObject.SendMessage("MovieRewardCallback", new ArrayList { (int)ADF_MovieStatus.AD_FINISH, "StandIn", "Stand-in video" });
 	}
