@@ -286,7 +286,12 @@ public class RoomTests
 		Assert.Equal(0.5f, ss.CamAudioSource.LastVolume);
 		Assert.Equal(36, gm.LinkSoundScript.EffObj.transform.childCount);
 
-		GameObject first = ss.EffObj.transform.GetChild(12).gameObject;
+		System.Collections.Generic.List<GameObject> clones = new System.Collections.Generic.List<GameObject>();
+		foreach (Transform t in ss.EffObj.transform)
+		{
+			clones.Add(t.gameObject);
+		}
+		GameObject first = clones[12];
 		Transform at = gm.EffPosObj.transform.Find("39");
 		at.position = new Vector3(0, 10, 0);
 		gm.LinkChangeRoom.SetEffect(gm.EffPosObj, "39", 2, 1.5f, 0.5f);
@@ -301,10 +306,10 @@ public class RoomTests
 		ss.StopEff();
 		Assert.False(first.GetComponent<ParticleSystem>().isPlaying);
 		ss.EffNumFals(2);
-		Assert.False(first.activeSelf || ss.EffObj.transform.GetChild(13).gameObject.activeSelf);
+		Assert.False(first.activeSelf || clones[13].activeSelf);
 		gm.LinkChangeRoom.SetEffect(gm.EffPosObj, "39", 2, 0, 0);
 		Game.Do("wait 3.1");
-		Assert.False(ss.EffObj.transform.GetChild(14).gameObject.activeSelf);
+		Assert.False(clones[14].activeSelf);
 
 		gm = Game.Play(0, "PlayBGM=1");
 		Assert.False(gm.BGMAudioSource.isPlaying);

@@ -58,11 +58,6 @@ namespace UnityEngine
 			position = world;
 		}
 
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		// "a" or "a/b": children by name, active or not.
 		public Transform Find(string path)
 		{

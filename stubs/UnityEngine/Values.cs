@@ -28,11 +28,6 @@ namespace UnityEngine
 		{
 			return new Vector3(v.x, v.y, 0);
 		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3
@@ -61,11 +56,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
 		}
 	}
 
@@ -195,7 +185,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		A,
 		Escape
 	}
