@@ -85,7 +85,12 @@ public static class Program
 			object[] args = new object[words.Length - 2];
 			for (int i = 0; i < args.Length; i++)
 			{
-				args[i] = int.Parse(words[i + 2]);
+				int n;
+				if (!int.TryParse(words[i + 2], out n))
+				{
+					return "not a number: " + words[i + 2] + "\n";
+				}
+				args[i] = n;
 			}
 			Input.Press();
 			method.Invoke(target, args);
@@ -94,9 +99,9 @@ public static class Program
 		{
 			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg));
 		}
-		else if (words[0] == "wait" && arg != null)
+		else if (words[0] == "wait" && double.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double seconds))
 		{
-			for (int i = (int)Math.Round(double.Parse(arg, System.Globalization.CultureInfo.InvariantCulture) * 60); i > 0 && !Application.hasQuit; i--)
+			for (int i = (int)Math.Round(seconds * 60); i > 0 && !Application.hasQuit; i--)
 			{
 				Application.RunFrame();
 			}

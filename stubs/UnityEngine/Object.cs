@@ -31,15 +31,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			GameObject go = obj as GameObject;
-			if (go == null)
-			{
-				Component c = (Component)obj;
-				c.destroyed = true;
-				c.gameObject.components.Remove(c);
-				MonoBehaviour.DropCoroutines();
-				return;
-			}
+			GameObject go = (GameObject)obj;
 			go.transform.SetParent(null);
 			GameObject.roots.Remove(go);
 			go.MarkDestroyed();
@@ -48,8 +40,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject ?? ((Component)target).gameObject;
-			GameObject.kept.Add(go);
+			GameObject.kept.Add((GameObject)target);
 		}
 
 		public static Object FindObjectOfType(Type type)
@@ -321,7 +312,7 @@ namespace UnityEngine
 
 		internal bool Live
 		{
-			get { return !destroyed && !gameObject.destroyed && gameObject.activeInHierarchy; }
+			get { return gameObject.activeInHierarchy; }
 		}
 
 		// Calls one of the script's own message methods (Awake, Start, Update…), public or private.
