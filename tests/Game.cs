@@ -82,11 +82,6 @@ static class Game
 		return GameObject.Find(name) != null;
 	}
 
-	public static string Text(GameObject go)
-	{
-		return go.GetComponent<Text>().text;
-	}
-
 	public static int Pref(string key)
 	{
 		return PlayerPrefs.GetInt(key, -99);
