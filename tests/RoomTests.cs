@@ -204,9 +204,14 @@ public class RoomTests
 		Game.Do("call UnityAds.PushNetChuiCloseButton");
 		Assert.False(Game.Shown("NetChuui"));
 		Assert.True(gm.isTapStart);
+		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+		Assert.Contains("Adfurikun: reward video played", Game.Do("call HintScript.PushHintButton"));
+		Assert.True(Game.Shown("HintPanel") && Game.Shown("HintPage0"));
+		Assert.Equal("Hint1_1", hs.HintPanelObj[0].GetComponent<Image>().sprite.name);
+		Assert.Equal(3, hs.HintCount);
 		gm.isTapStart = false;
 		Game.Do("call HintScript.PushHintButton");
-		Assert.Equal(2, hs.HintCount);
+		Assert.Equal(3, hs.HintCount);
 
 		Game.Do("call HintScript.PushBackMenu", "wait 0.1");
 		Assert.NotNull(Game.The<TitleScript>());
