@@ -30,6 +30,22 @@ public class RoomPartsTests
 		Assert.Equal(-shrink * 100, gm.RoomUIObj[39].transform.Find("0").localPosition.y, 3);
 		Assert.Equal(0, GameObject.Find("3").transform.localPosition.y);
 
+		// A plain coloured panel (an Image with no sprite) before the arrows of room 0.
+		Game.Fresh();
+		Screen.SetScreenSize(1440, 1920);
+		UnityEngine.SceneManagement.SceneManager.RegisterScene("Room", () =>
+		{
+			Scenes.BuildRoom();
+			GameObject panel = new GameObject("Panel");
+			panel.AddComponent<Image>();
+			panel.transform.SetParent(GameObject.Find("UI0").transform);
+			panel.transform.SetSiblingIndex(0);
+		});
+		Game.Do("call TitleScript.PushGameStart 1", "call TitleScript.PushLoadButton", "wait 0.1");
+		gm = Game.SkipStory();
+		Assert.Equal(gm.ItemBoxFullText[gm.Language], gm.ItemBoxFullObjText.text);
+		Assert.Equal(-shrink * 100, GameObject.Find("1").transform.localPosition.y, 3);
+
 		gm = PlayOn(1080, 1920);
 		Assert.False(Game.Shown("BGImage"));
 		Assert.Equal(new Vector2(0, 0), ((RectTransform)gm.RoomSpriteObj.transform).offsetMin);

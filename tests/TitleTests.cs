@@ -145,6 +145,11 @@ public class TitleTests
 		Assert.True(Game.Shown("StartMenu"));
 		Assert.False(Game.Shown("SetteiMenu"));
 		Assert.False(Game.Shown("QuitImage"));
+		Game.Do("call TitleScript.PushSetteiButton", "call TitleScript.SetDellAll", "key Escape");
+		Assert.False(Game.Shown("DelOKPanel"));
+		Game.Do("call TitleScript.PushSetteiButton", "call TitleScript.PushSaveButton", "call TitleScript.PushDebugSave", "call TitleScript.PushSaveButton", "key Escape");
+		Assert.False(Game.Shown("SaveOKPanel"));
+		Assert.True(Game.Shown("Load"));
 
 		Game.Do("key Escape", "wait 1.5");
 		Assert.Equal(1f, Game.The<TitleScript>().OuitImageObj.GetComponent<Image>().color.a);

@@ -204,7 +204,7 @@ public static partial class Scenes
 			Img("A", room, "Room" + i);
 			foreach (string name in Row(Pictures, i))
 			{
-				Img(name.Replace('_', ' '), room, "Room" + i + name);
+				Img(name.Replace('_', ' '), room, "Room" + i + name, false);
 			}
 			GameObject ui = Obj("UI" + i, gm.UIRootObj);
 			foreach (string spot in Row(Spots, i))

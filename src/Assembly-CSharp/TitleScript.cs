@@ -619,6 +619,9 @@ public class TitleScript : MonoBehaviour
 			isSettei=false;
 			StartMenuObj.SetActive(true);
 			SetteiMenuObj.SetActive(false);
+			SaveOKPanelObj.SetActive(false);
+			DelOKPanelObj.SetActive(false);
+			LoadButtonObj.SetActive(SavePlayData!=0);
 		}
 		else
 		{

@@ -78,7 +78,7 @@ public class ChangeWide : MonoBehaviour
 	{
 		foreach( Transform child in go.transform )
 		{
-			if( child.gameObject.GetComponent<Image>()!=null )
+			if( child.gameObject.GetComponent<Image>()!=null && child.gameObject.GetComponent<Image>().sprite!=null )
 			{
 				if( child.gameObject.GetComponent<Image>().sprite.name=="Yaji" || 
 					child.gameObject.GetComponent<Image>().sprite.name=="YajiL" ||

@@ -256,7 +256,7 @@ public class GuiManager : MonoBehaviour
 	void WakuKeshi (GameObject go,string name) {
 		foreach (Transform t in go.transform)
 		{
-			if (t.gameObject.GetComponent<Image>() != null&&t.gameObject.GetComponent<Image>().sprite.name==name)
+			if (t.gameObject.GetComponent<Image>() != null&&t.gameObject.GetComponent<Image>().sprite != null&&t.gameObject.GetComponent<Image>().sprite.name==name)
 			{
 				t.gameObject.GetComponent<Image>().color = new Color(1,1,1,0);
 			}

@@ -153,6 +153,9 @@ public class HintScript : MonoBehaviour {
 		if(p.Length>1){
 			NextButton.SetActive(true);
 		}
+		else{
+			NextButton.SetActive(false);
+		}
 		PreButton.SetActive(false);
 		PageNum = 0;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class ScreenshotScript : MonoBehaviour {
-	public string Name = "Screenshot.png";
+	public string Name = "Screenshot";
 
 	// Use this for initialization
 	void Start () {
