@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,10 +23,6 @@ public class ChangeRoom : MonoBehaviour
 	public GameObject[] Room3DObj;
 
 	public int RoomChangeNum = 1;
-
-	public ChangeRoom()
-	{
-	}
 
 	private void Start()
 	{
