@@ -217,12 +217,12 @@ public class ChangeRoom : MonoBehaviour
 		if (this.NazoFlag[15] == 1)
 		{
 			this.LinkGuiManager.RoomUIObj[15].transform.Find("18").gameObject.SetActive(false);
-			Vector3 localPosition = this.Room3DObj[14].transform.localPosition;
-			localPosition.z = 13.665f;
-			this.Room3DObj[14].transform.localPosition = localPosition;
-			localPosition = this.Room3DObj[15].transform.position;
-			localPosition.x = -15.532949f;
-			this.Room3DObj[15].transform.position = localPosition;
+			Vector3 position = this.Room3DObj[14].transform.localPosition;
+			position.z = 13.665f;
+			this.Room3DObj[14].transform.localPosition = position;
+			position = this.Room3DObj[15].transform.position;
+			position.x = -15.532949f;
+			this.Room3DObj[15].transform.position = position;
 			this.LinkGuiManager.RoomUIObj[15].transform.Find("-16").gameObject.SetActive(true);
 		}
 		if (this.NazoFlag[16] == 1)
@@ -240,20 +240,20 @@ public class ChangeRoom : MonoBehaviour
 		if (this.NazoFlag[18] == 1)
 		{
 			this.LinkGuiManager.RoomUIObj[15].transform.Find("21").gameObject.SetActive(false);
-			Vector3 localPosition2 = this.Room3DObj[17].transform.localPosition;
-			localPosition2.z = 13.632f;
-			this.Room3DObj[17].transform.localPosition = localPosition2;
-			localPosition2 = this.Room3DObj[18].transform.position;
-			localPosition2.x = -15.532949f;
-			this.Room3DObj[18].transform.position = localPosition2;
+			Vector3 position = this.Room3DObj[17].transform.localPosition;
+			position.z = 13.632f;
+			this.Room3DObj[17].transform.localPosition = position;
+			position = this.Room3DObj[18].transform.position;
+			position.x = -15.532949f;
+			this.Room3DObj[18].transform.position = position;
 			this.LinkGuiManager.RoomUIObj[15].transform.Find("-28").gameObject.SetActive(true);
 		}
 		if (this.NazoFlag[19] == 1)
 		{
 			this.LinkGuiManager.RoomUIObj[16].transform.Find("22").gameObject.SetActive(false);
-			Vector3 localPosition3 = this.Room3DObj[19].transform.localPosition;
-			localPosition3.z = 0.04000002f;
-			this.Room3DObj[19].transform.localPosition = localPosition3;
+			Vector3 position = this.Room3DObj[19].transform.localPosition;
+			position.z = 0.04000002f;
+			this.Room3DObj[19].transform.localPosition = position;
 			this.LinkGuiManager.RoomUIObj[16].transform.Find("24").gameObject.SetActive(true);
 		}
 		if (this.NazoFlag[20] == 1)
@@ -336,12 +336,12 @@ public class ChangeRoom : MonoBehaviour
 		if (this.NazoFlag[34] == 1)
 		{
 			this.LinkGuiManager.RoomUIObj[4].transform.Find("29").gameObject.SetActive(false);
-			Vector3 position2 = this.Room3DObj[30].transform.position;
-			position2.z = 14.92734f;
-			this.Room3DObj[30].transform.position = position2;
-			position2 = this.Room3DObj[31].transform.position;
-			position2.z = 12.675f;
-			this.Room3DObj[31].transform.position = position2;
+			Vector3 position = this.Room3DObj[30].transform.position;
+			position.z = 14.92734f;
+			this.Room3DObj[30].transform.position = position;
+			position = this.Room3DObj[31].transform.position;
+			position.z = 12.675f;
+			this.Room3DObj[31].transform.position = position;
 			this.LinkGuiManager.RoomUIObj[4].transform.Find("-35").gameObject.SetActive(true);
 		}
 		if (this.NazoFlag[35] == 1)
@@ -358,9 +358,9 @@ public class ChangeRoom : MonoBehaviour
 		if (this.NazoFlag[37] == 1)
 		{
 			this.LinkGuiManager.RoomUIObj[15].transform.Find("25").gameObject.SetActive(false);
-			Vector3 position3 = this.Room3DObj[34].transform.position;
-			position3.x = -15.532949f;
-			this.Room3DObj[34].transform.position = position3;
+			Vector3 position = this.Room3DObj[34].transform.position;
+			position.x = -15.532949f;
+			this.Room3DObj[34].transform.position = position;
 			this.LinkGuiManager.RoomUIObj[15].transform.Find("-38").gameObject.SetActive(true);
 		}
 		if (this.NazoFlag[38] == 1)
@@ -718,7 +718,7 @@ public class ChangeRoom : MonoBehaviour
 		this.LinkGuiManager.isMove = true;
 	}
 
-	private void ChechHouseki()
+	private void CheckHouseki()
 	{
 		if (this.LinkGuiManager.RoomObj[50].transform.Find("C").gameObject.activeSelf && this.LinkGuiManager.RoomObj[50].transform.Find("D").gameObject.activeSelf && this.LinkGuiManager.RoomObj[50].transform.Find("E").gameObject.activeSelf && this.LinkGuiManager.RoomObj[50].transform.Find("F").gameObject.activeSelf)
 		{
@@ -793,10 +793,10 @@ public class ChangeRoom : MonoBehaviour
 	{
 		if (go.name == "L")
 		{
-			bool flag = false;
+			bool leftHadWeight = false;
 			if (this.LinkGuiManager.RoomObj[39].transform.Find("B").gameObject.activeSelf || this.LinkGuiManager.RoomObj[39].transform.Find("C").gameObject.activeSelf || this.LinkGuiManager.RoomObj[39].transform.Find("D").gameObject.activeSelf)
 			{
-				flag = true;
+				leftHadWeight = true;
 			}
 			this.LinkGuiManager.RoomObj[39].transform.Find("B").gameObject.SetActive(false);
 			this.LinkGuiManager.RoomObj[39].transform.Find("C").gameObject.SetActive(false);
@@ -807,7 +807,7 @@ public class ChangeRoom : MonoBehaviour
 			this.LinkGuiManager.RoomObj[0].transform.Find("F").gameObject.SetActive(false);
 			this.LinkGuiManager.RoomObj[0].transform.Find("G").gameObject.SetActive(false);
 			this.LinkGuiManager.RoomObj[0].transform.Find("H").gameObject.SetActive(false);
-			if (!flag)
+			if (!leftHadWeight)
 			{
 				if (this.LinkItemBox.ItemFlag[2] == 1)
 				{
@@ -840,10 +840,10 @@ public class ChangeRoom : MonoBehaviour
 		}
 		if (go.name == "R")
 		{
-			bool flag2 = false;
+			bool rightHadWeight = false;
 			if (this.LinkGuiManager.RoomObj[39].transform.Find("E").gameObject.activeSelf || this.LinkGuiManager.RoomObj[39].transform.Find("F").gameObject.activeSelf || this.LinkGuiManager.RoomObj[39].transform.Find("G").gameObject.activeSelf)
 			{
-				flag2 = true;
+				rightHadWeight = true;
 			}
 			this.LinkGuiManager.RoomObj[39].transform.Find("E").gameObject.SetActive(false);
 			this.LinkGuiManager.RoomObj[39].transform.Find("F").gameObject.SetActive(false);
@@ -854,7 +854,7 @@ public class ChangeRoom : MonoBehaviour
 			this.LinkGuiManager.RoomObj[0].transform.Find("I").gameObject.SetActive(false);
 			this.LinkGuiManager.RoomObj[0].transform.Find("J").gameObject.SetActive(false);
 			this.LinkGuiManager.RoomObj[0].transform.Find("K").gameObject.SetActive(false);
-			if (!flag2)
+			if (!rightHadWeight)
 			{
 				if (this.LinkItemBox.ItemFlag[2] == 1)
 				{
@@ -917,11 +917,11 @@ public class ChangeRoom : MonoBehaviour
 
 	public void SetEffect(GameObject go, string name, int Effnum, float scale, float shindo)
 	{
-		foreach (Transform transform in go.transform)
+		foreach (Transform child in go.transform)
 		{
-			if (transform.name == name)
+			if (child.name == name)
 			{
-				Vector3 position = transform.position;
+				Vector3 position = child.position;
 				position.x = Mathf.Lerp(position.x, this.CanvasCameraObj.transform.position.x, shindo);
 				position.y = Mathf.Lerp(position.y, this.CanvasCameraObj.transform.position.y, shindo);
 				position.z = Mathf.Lerp(position.z, this.CanvasCameraObj.transform.position.z, shindo);
@@ -933,9 +933,9 @@ public class ChangeRoom : MonoBehaviour
 	public void SetEff(GameObject go, int set)
 	{
 		int num = 0;
-		foreach (Transform transform in go.transform)
+		foreach (Transform child in go.transform)
 		{
-			num = int.Parse(transform.name);
+			num = int.Parse(child.name);
 		}
 	}
 
