@@ -321,15 +321,12 @@ public class GuiManager : MonoBehaviour
 
 		Vector3 posA = RenderCamera.transform.position;
 		Vector3 posB = roomcam.transform.position;
-		Vector3 RotA = RenderCamera.transform.eulerAngles;
-		Vector3 RotB = roomcam.transform.eulerAngles;
 		Quaternion QtA = RenderCamera.transform.rotation;
 		Quaternion QtB = roomcam.transform.rotation;
-		float GagakuA = RenderCamera.fieldOfView;
-		float GagakuB = roomcam.GetComponent<Camera>().fieldOfView;
+		float FieldOfViewA = RenderCamera.fieldOfView;
+		float FieldOfViewB = roomcam.GetComponent<Camera>().fieldOfView;
 
 		float timer = 0;
-		float dist = 0;
 		while (timer < 1) {
 			timer += Time.deltaTime * 2;
 			Vector3 p = RenderCamera.transform.position;
@@ -337,7 +334,7 @@ public class GuiManager : MonoBehaviour
 			p.y = Mathf.Lerp(posA.y, posB.y, timer);
 			p.z = Mathf.Lerp(posA.z, posB.z, timer);
 			RenderCamera.transform.position = p;
-			RenderCamera.fieldOfView = Mathf.Lerp(GagakuA, GagakuB, timer);
+			RenderCamera.fieldOfView = Mathf.Lerp(FieldOfViewA, FieldOfViewB, timer);
 			RenderCamera.transform.rotation = Quaternion.Slerp(QtA, QtB, timer);
 			yield return 0;
 		}
@@ -441,7 +438,7 @@ public class GuiManager : MonoBehaviour
 		{
 			
 			int num = -1 * a;
-			if (ChackUseItem(num))
+			if (CheckUseItem(num))
 			{
 				if (LinkItemBox.CheckGetItem(num))//アイテムゲット処理
 				{
@@ -734,7 +731,7 @@ public class GuiManager : MonoBehaviour
 
 	}
 
-	private bool ChackUseItem(int num)
+	private bool CheckUseItem(int num)
 	{
 		bool rt = true;
 		if (num == 8)//カンテラ
