@@ -49,11 +49,11 @@ public class SoundScript : MonoBehaviour
 		EffClone[n,Num[n]].SetActive(true);
 		if(scale>0)
 		{
-			Vector3 ola = EffClone[n,Num[n]].gameObject.transform.localScale;
-			ola.x=scale;
-			ola.y=scale;
-			ola.z=scale;
-			EffClone[n,Num[n]].gameObject.transform.localScale = ola;
+			Vector3 sc = EffClone[n,Num[n]].gameObject.transform.localScale;
+			sc.x=scale;
+			sc.y=scale;
+			sc.z=scale;
+			EffClone[n,Num[n]].gameObject.transform.localScale = sc;
 		}
 		EffClone[n,Num[n]].GetComponent<ParticleSystem>().Play();
 		if(tim>0)

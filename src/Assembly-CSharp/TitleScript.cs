@@ -636,10 +636,10 @@ public class TitleScript : MonoBehaviour
 		isQuit=true;
 		float t=0;
 		float a=0;
-		Color ola = new Color(1.0f,1.0f,1.0f,0.0f);
+		Color color = new Color(1.0f,1.0f,1.0f,0.0f);
 		
 		OuitImageObj.SetActive(true);
-		OuitImageObj.GetComponent<Image>().color=ola;
+		OuitImageObj.GetComponent<Image>().color=color;
 		
 		while(t<3.0f)
 			
@@ -660,9 +660,9 @@ public class TitleScript : MonoBehaviour
 			if(a<0)
 			{a=0.0f;}
 			
-			ola.a=a;
+			color.a=a;
 			
-			OuitImageObj.GetComponent<Image>().color=ola;
+			OuitImageObj.GetComponent<Image>().color=color;
 			
 			if(Input.GetKeyDown(KeyCode.Escape)==true)
 			{

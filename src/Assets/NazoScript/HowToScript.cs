@@ -286,8 +286,8 @@ public class HowToScript : MonoBehaviour {
 	}
 
 	void SetPageText(){
-		int pasenum = PageNum + 1;
-		PageText.text = pasenum.ToString() + "/" + SetPageCoroutine.Length;
+		int pagenum = PageNum + 1;
+		PageText.text = pagenum.ToString() + "/" + SetPageCoroutine.Length;
 	}
 
 	void SetPage(){

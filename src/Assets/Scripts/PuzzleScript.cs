@@ -764,11 +764,11 @@ public class PuzzleScript : MonoBehaviour {
 		GachaCoinIreruObjB.SetActive (true);
 
 		yield return new WaitForSeconds (2.0f);
-		int a2 = 9;
+		int ItemID = 9;
 		if (a == 3) {
-			a2 = 10;
+			ItemID = 10;
 		}
-		LinkItemBox.GetItem (a2);
+		LinkItemBox.GetItem (ItemID);
 
 		yield return new WaitForSeconds (2.0f);
 		GachaMat.mainTexture = Window100;
