@@ -195,30 +195,28 @@ public class AdfurikunSampleC : MonoBehaviour
         int Y = (int)(ScreenHeight * (1f - pv.y));
         int width = (int)(wi.x - pi.x);
         int height = (int)(pi.y - wi.y);
-        int wd = width;
-        int hg = height;
 
         if (debug == 0)
         {
             if (Application.platform == RuntimePlatform.Android)
             {
-                nativeAdViewUtility.setMovieNativeAdViewFrame(X, Y, wd, hg);
+                nativeAdViewUtility.setMovieNativeAdViewFrame(X, Y, width, height);
             }
             else if (Application.platform == RuntimePlatform.IPhonePlayer)
             {
-                nativeAdViewUtility.setMovieNativeAdViewFrame(X, Y, wd, hg);
+                nativeAdViewUtility.setMovieNativeAdViewFrame(X, Y, width, height);
             }
         }
         else if(debug == 1)
         {
-            nativeAdViewUtility.setMovieNativeAdView(X, Y, wd, hg);
+            nativeAdViewUtility.setMovieNativeAdView(X, Y, width, height);
             addLog("1/1");
         }
         else if (debug == 2)
         {
             X = X/ 2;
             Y = Y/ 2;
-            nativeAdViewUtility.setMovieNativeAdView(X, Y, wd, hg);
+            nativeAdViewUtility.setMovieNativeAdView(X, Y, width, height);
            addLog("1/2");
         }
         else if (debug == 3)
@@ -226,7 +224,7 @@ public class AdfurikunSampleC : MonoBehaviour
             X = X / 4;
             Y = Y / 4;
             addLog("1/4");
-            nativeAdViewUtility.setMovieNativeAdView(X, Y, wd, hg);
+            nativeAdViewUtility.setMovieNativeAdView(X, Y, width, height);
         }
         else if (debug == 4)
         {

@@ -26,8 +26,8 @@ public class ChangeWide : MonoBehaviour
 
 	public	void	SetChangeWide()
 	{
-		float	w=(float)Screen.width;
-		float	h=(float)Screen.height;
+		float	w=Screen.width;
+		float	h=Screen.height;
 		
 		float	wh=h/w;
 
@@ -35,18 +35,18 @@ public class ChangeWide : MonoBehaviour
 		{
 			BGImage.SetActive(true);
 
-			int	uihs=(int)((float)h/1.775f);
+			int	uihs=(int)(h/1.775f);
 
 			uihs=uihs*800/(int)w;
 
 			int	ofs=((800-uihs)/2);
 
 
-			RoomChangeWide.offsetMin=new Vector2((float)ofs,0.0f);
-			RoomChangeWide.offsetMax=new Vector2((float)-ofs,0.0f);
+			RoomChangeWide.offsetMin=new Vector2(ofs,0.0f);
+			RoomChangeWide.offsetMax=new Vector2(-ofs,0.0f);
 
-			UIChangeWide.offsetMin=new Vector2((float)ofs,0.0f);
-			UIChangeWide.offsetMax=new Vector2((float)-ofs,0.0f);
+			UIChangeWide.offsetMin=new Vector2(ofs,0.0f);
+			UIChangeWide.offsetMax=new Vector2(-ofs,0.0f);
 
 			float	fsc=1.0f-(1.775f-wh)*0.5f;
 

@@ -20,8 +20,6 @@ public class DragMove : MonoBehaviour ,IDragHandler ,IEndDragHandler ,IPointerCl
 	{
 		GameObject	obj=eventData.pointerPressRaycast.gameObject;
 
-		string	oname=obj.name;
-		
 		obj.transform.localScale=new Vector3(1.2f,1.2f,1.2f);
 	}
 

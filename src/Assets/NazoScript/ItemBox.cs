@@ -133,7 +133,7 @@ public class ItemBox : MonoBehaviour{
 
 	IEnumerator CoGetItem(int num,int box){
 
-		ViewportPoint = (Vector2)Camera.main.ScreenToViewportPoint(Input.mousePosition);
+		ViewportPoint = Camera.main.ScreenToViewportPoint(Input.mousePosition);
 		TouchPoint = ViewportPoint;
 
 		Vector2 WorldObject_ScreenPosition = WorldObjectScreenPosition(TouchPoint,CanvasObj);
