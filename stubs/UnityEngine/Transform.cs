@@ -29,11 +29,6 @@ namespace UnityEngine
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-		}
-
 		// The world position stays, as Unity's SetParent keeps it by default.
 		public void SetParent(Transform p)
 		{

@@ -89,19 +89,6 @@ namespace UnityEngine
 			return new Quaternion((float)(sx * cy * cz + cx * sy * sz), (float)(cx * sy * cz - sx * cy * sz), (float)(cx * cy * sz - sx * sy * cz), (float)(cx * cy * cz + sx * sy * sz));
 		}
 
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				double d = 180 / Math.PI;
-				double sx = Math.Clamp(2 * (w * x - y * z), -1, 1);
-				double ex = Math.Asin(sx) * d;
-				double ey = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)) * d;
-				double ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z)) * d;
-				return new Vector3((float)((ex + 360) % 360), (float)((ey + 360) % 360), (float)((ez + 360) % 360));
-			}
-		}
-
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp01(t);
